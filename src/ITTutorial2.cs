@@ -102,7 +102,7 @@ public class ITTutorial2 : MonoBehaviour
     {
         audioSource.PlayOneShot(audios[0]);
         yield return new WaitForSeconds(audios[0].length);
-        yield return StartCoroutine(ExplicacionTipos());
+        yield return StartCoroutine(ExplicacionSilencios());
     }
 
     IEnumerator ExplicacionSilencios()
