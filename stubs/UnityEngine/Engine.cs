@@ -14,14 +14,13 @@ namespace UnityEngine
         // Waits end on the first frame whose time reaches theirs, float rounding aside.
         const float Slack = 0.001f;
 
-        static int frames;
+        internal static int frames;
         static List<GameObject> objects = new List<GameObject>();
         static List<MonoBehaviour> scripts = new List<MonoBehaviour>();
         static List<Coroutine> coroutines = new List<Coroutine>();
         static List<(MonoBehaviour script, string method, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
         internal static bool quit;
-        internal static int frame => frames;
 
         internal static void Add(GameObject obj) => objects.Add(obj);
         internal static void Add(MonoBehaviour script) => scripts.Add(script);
@@ -154,7 +153,7 @@ namespace UnityEngine
             this.routine = routine;
         }
 
-        internal bool Ready() => waitFor != null ? waitFor.done : Engine.frame > frame && Engine.Due(until);
+        internal bool Ready() => waitFor != null ? waitFor.done : Engine.frames > frame && Engine.Due(until);
 
         /// <summary>Runs up to the next yield and keeps what it waits for.</summary>
         internal void Step()
@@ -164,7 +163,7 @@ namespace UnityEngine
                 done = true;
                 return;
             }
-            frame = Engine.frame;
+            frame = Engine.frames;
             waitFor = routine.Current as Coroutine;
             until = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : Time.time;
         }
