@@ -65,8 +65,7 @@ namespace UnityEngine
             {
                 Collider2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).collider;
                 if (hit != null)
-                    foreach (MonoBehaviour script in hit.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Send(script, "OnMouseDown");
+                    SendAll(hit.gameObject, "OnMouseDown");
             }
 
             foreach (MonoBehaviour script in scripts.ToList())
@@ -99,12 +98,8 @@ namespace UnityEngine
                         now.Add((colliders[i], colliders[j]));
             foreach (var (a, b) in now.Where(pair => !touching.Contains(pair)).ToList())
             {
-                if (a.dropped || b.dropped)
-                    continue;
-                foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList())
-                    Send(script, "OnTriggerEnter2D", b);
-                foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-                    Send(script, "OnTriggerEnter2D", a);
+                SendAll(a.gameObject, "OnTriggerEnter2D", b);
+                SendAll(b.gameObject, "OnTriggerEnter2D", a);
             }
             touching = now;
         }
@@ -114,6 +109,12 @@ namespace UnityEngine
         /// <summary>Enabled colliders of active objects.</summary>
         internal static IEnumerable<BoxCollider2D> Colliders() =>
             objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<BoxCollider2D>()).Where(c => c.enabled);
+
+        static void SendAll(GameObject obj, string message, params object[] args)
+        {
+            foreach (MonoBehaviour script in obj.components.OfType<MonoBehaviour>().ToList())
+                Send(script, message, args);
+        }
 
         /// <summary>Calls a message by name, public or not, when the script still exists.</summary>
         static void Send(MonoBehaviour script, string message, params object[] args)
