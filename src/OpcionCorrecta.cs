@@ -76,9 +76,13 @@ public class OpcionCorrecta : MonoBehaviour
     }
     void ReproduceAudio(AudioClip clip)
     {
-        // PlayOneShot returns at once, so haySonido is back to false before the clip ends.
+        // haySonido stays true until the clip has played to its end.
         haySonido = true;
         audioSource.PlayOneShot(clip);
+        Invoke("QuitaSonido", clip.length);
+    }
+    void QuitaSonido()
+    {
         haySonido = false;
     }
     void DejarClickInstrucciones()
