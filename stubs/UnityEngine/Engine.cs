@@ -86,8 +86,7 @@ namespace UnityEngine
             foreach (var due in invokes.Where(i => Due(i.time)).ToList())
             {
                 invokes.Remove(due);
-                if (!due.script.dropped)
-                    Send(due.script, due.method);
+                Send(due.script, due.method);
             }
 
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
