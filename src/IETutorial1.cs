@@ -56,11 +56,11 @@ public class IETutorial1 : MonoBehaviour
         // Fraction of the slide done, clamped by Lerp to 0..1; the path from (0,7,0) to (0,2,0) is
         // 5 units, so at speed 6 it ends after about 0.83 s.
         float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(escondida, colocada);
-        Vector3 posInicial = Vector3.Lerp(escondida, colocada, Desplazamiento);
+        Vector3 currentPos = Vector3.Lerp(escondida, colocada, Desplazamiento);
 
         // The slide sound is started only while the position still changes, and restarted whenever
         // it finishes before the character arrives.
-        if (transform.position != posInicial)
+        if (transform.position != currentPos)
         {
             if (!audioSource.isPlaying)
             {
@@ -68,7 +68,7 @@ public class IETutorial1 : MonoBehaviour
                 audioSource.Play();
             }
         }
-        transform.position = posInicial;
+        transform.position = currentPos;
 
         // Exact equality holds once Lerp clamps at 1; the flag keeps Intro from being started
         // again on later frames.

@@ -53,9 +53,9 @@ public class IETutorial2 : MonoBehaviour
     {
         // 7 units at speed 6, so the slide lasts about 1.17 s; Lerp clamps the fraction at 1.
         float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(escondida, colocada);
-        Vector3 posInicial = Vector3.Lerp(escondida, colocada, Desplazamiento);
+        Vector3 currentPos = Vector3.Lerp(escondida, colocada, Desplazamiento);
 
-        if (transform.position != posInicial)
+        if (transform.position != currentPos)
         {
             if (!audioSource.isPlaying)
             {
@@ -63,7 +63,7 @@ public class IETutorial2 : MonoBehaviour
                 audioSource.Play();
             }
         }
-        transform.position = posInicial;
+        transform.position = currentPos;
 
         // The flag makes the narration start once even though the position stays equal on every
         // later frame.

@@ -56,8 +56,8 @@ public class IFTutorial : MonoBehaviour
     void Update()
     {
         // Distance is 7, so at vel 6 the fraction reaches 1 after about 1.17 s.
-        float timeElapsed = (Time.time - inicio) * vel / Vector3.Distance(mono0Esc, mono0Col);
-        Vector3 currentPos = Vector3.Lerp(mono0Esc, mono0Col, timeElapsed);
+        float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(mono0Esc, mono0Col);
+        Vector3 currentPos = Vector3.Lerp(mono0Esc, mono0Col, Desplazamiento);
         if (monos[0].transform.position != currentPos && !audioSource.isPlaying)
         {
             audioSource.clip = mono;

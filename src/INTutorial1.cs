@@ -62,9 +62,9 @@ public class INTutorial1 : MonoBehaviour
     {
         // 12 units at speed 6, so the slide lasts 2 s.
         float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(escondido, colocado);
-        Vector3 posInicial = Vector3.Lerp(escondido, colocado, Desplazamiento);
+        Vector3 currentPos = Vector3.Lerp(escondido, colocado, Desplazamiento);
 
-        if (transform.position != posInicial)
+        if (transform.position != currentPos)
         {
             if (!audioSource.isPlaying)
             {
@@ -73,7 +73,7 @@ public class INTutorial1 : MonoBehaviour
             }
         }
 
-        transform.position = posInicial;
+        transform.position = currentPos;
 
         if (transform.position == colocado && !vicente)
         {

@@ -60,9 +60,9 @@ public class INTutorial2 : MonoBehaviour
     {
         // 12 units at speed 6, a 2 s slide from the right, ended by Lerp clamping.
         float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(escondido, colocado);
-        Vector3 posInicial = Vector3.Lerp(escondido, colocado, Desplazamiento);
+        Vector3 currentPos = Vector3.Lerp(escondido, colocado, Desplazamiento);
 
-        if (transform.position != posInicial)
+        if (transform.position != currentPos)
         {
             if (!audioSource.isPlaying)
             {
@@ -71,7 +71,7 @@ public class INTutorial2 : MonoBehaviour
             }
         }
 
-        transform.position = posInicial;
+        transform.position = currentPos;
 
         // Equality becomes true once Lerp clamps at 1; the flag keeps the chain from starting
         // twice.

@@ -82,9 +82,9 @@ public class ITTutorial1 : MonoBehaviour
         // The path from (-11,-8) to (4,2) is about 18.03 units, so at speed 10 the slide lasts
         // about 1.8 s.
         float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(escondido, colocado);
-        Vector3 posInicial = Vector3.Lerp(escondido, colocado, Desplazamiento);
+        Vector3 currentPos = Vector3.Lerp(escondido, colocado, Desplazamiento);
 
-        if (transform.position != posInicial)
+        if (transform.position != currentPos)
         {
             if (!audioSource.isPlaying)
             {
@@ -93,7 +93,7 @@ public class ITTutorial1 : MonoBehaviour
             }
         }
 
-        transform.position = posInicial;
+        transform.position = currentPos;
 
         if (transform.position == colocado && !martin)
         {

@@ -77,8 +77,8 @@ public class ITTutorial2 : MonoBehaviour
         // Fraction of the slide done. Distance from (-11,-8) to (0,2) is about 14.87, so at vel 8
         // the fraction reaches 1 after about 1.86 s. Lerp clamps above 1, so the object then stays
         // on colocado.
-        float timeElapsed = (Time.time - inicio) * vel / Vector3.Distance(escondido, colocado);
-        Vector3 currentPos = Vector3.Lerp(escondido, colocado, timeElapsed);
+        float Desplazamiento = (Time.time - inicio) * vel / Vector3.Distance(escondido, colocado);
+        Vector3 currentPos = Vector3.Lerp(escondido, colocado, Desplazamiento);
         // The slide sound is restarted only while the object still moves and the source is idle.
         if (transform.position != currentPos && !audioSource.isPlaying)
         {
