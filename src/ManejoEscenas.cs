@@ -22,10 +22,10 @@ public class ManejoEscenas : MonoBehaviour
         SceneManager.LoadScene("Isla" + idIsla);
     }
     /// <summary>
-    /// The level scene prefix depends on the current island, e.g. from Isla2 with idIsla 3 it loads
+    /// The level scene prefix depends on the current island, e.g. from Isla2 with idNivel 3 it loads
     /// "INNivel3". From any other scene nothing loads.
     /// </summary>
-    public void abreNivel(int idIsla)
+    public void abreNivel(int idNivel)
     {
         //Obtiene la escena en la que se encuentra, para nombrar bien cada escena de nivel
         Scene currentScene = SceneManager.GetActiveScene();
@@ -33,19 +33,19 @@ public class ManejoEscenas : MonoBehaviour
 
         if(sceneName.Equals("Isla1"))
         {
-            SceneManager.LoadScene("IENivel" + idIsla);
+            SceneManager.LoadScene("IENivel" + idNivel);
         }
         else if (sceneName.Equals("Isla2"))
         {
-            SceneManager.LoadScene("INNivel" + idIsla);
+            SceneManager.LoadScene("INNivel" + idNivel);
         }
         else if (sceneName.Equals("Isla3"))
         {
-            SceneManager.LoadScene("ITNivel" + idIsla);
+            SceneManager.LoadScene("ITNivel" + idNivel);
         }
         else if (sceneName.Equals("Isla4"))
         {
-            SceneManager.LoadScene("IFNivel" + idIsla);
+            SceneManager.LoadScene("IFNivel" + idNivel);
         }
     }
 }
