@@ -114,7 +114,7 @@ public class DragDrop : MonoBehaviour
 
         // Only this object's slot j counts. Touching destino[j] places it, touching another
         // draggable is ignored, and anything else plays the error sound.
-        for (int i = objeto.Length, j = 0; j < i; j++)
+        for (int j = 0; j < objeto.Length; j++)
         {
             if (this.gameObject == objeto[j])
             {
