@@ -41,7 +41,7 @@ public class OpcionCorrecta : MonoBehaviour
         if (flagInstrucciones && flagSonido && Input.GetMouseButtonDown(0))
         {
             // A zero-length ray from the click point returns the 2D collider under the cursor.
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit.collider != null)
             {
                 if (hit.collider.gameObject == objetos[0])

@@ -63,7 +63,7 @@ namespace UnityEngine
 
             if (Input.GetMouseButtonDown(0))
             {
-                Collider2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).collider;
+                Collider2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).collider;
                 if (hit != null)
                     SendAll(hit.gameObject, "OnMouseDown");
             }
